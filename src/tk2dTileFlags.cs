@@ -1,0 +1,13 @@
+using System;
+
+/// <summary>
+/// Flags use the top byte, so they can be combined with a tile index in the low bits.
+/// </summary>
+[Flags]
+public enum tk2dTileFlags
+{
+	None	= 0x00000000,
+	FlipX	= 0x01000000,
+	FlipY	= 0x02000000,
+	Rot90	= 0x04000000,
+}
