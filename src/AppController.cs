@@ -50,6 +50,10 @@ public partial class AppController : SingletonMonoBehaviour<AppController> {
 	
 	private void Update() {
         Singleton<AppDocument>.Instance.Update(Singleton<AppDocument>.Instance.focus);
+		
+		// The back key.
+		if (Input.GetKeyDown(KeyCode.Escape))
+			NotificationCenter.SendMessage(gameObject, "OnMsgEascpe");
     }
 	
     private void OnApplicationPause(bool pause) {

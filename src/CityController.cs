@@ -94,6 +94,8 @@ public class CityController : SingletonMonoBehaviour<CityController>
 	{	
 		// world의 weight 포지션 초기화..
 		transform.position = Vector3.zero;
+		
+		Load();
 	}
 	
 	void Update()

@@ -1,0 +1,6 @@
+/// <summary>
+/// One item of MonsterContainer's list.
+/// </summary>
+public class Monster
+{
+}

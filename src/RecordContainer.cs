@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+using UnityEngine;
+
+/// <summary>
+/// Loads and saves the records (records.xml) and AppDocument's config (config.xml) under
+/// Application.persistentDataPath.
+/// </summary>
+public class RecordContainer
+{
+	public RecordInfo Info;
+
+	public RecordContainer()
+	{
+		string folder = Application.persistentDataPath;
+
+		Info = Read(Path.Combine(folder, "records.xml"), typeof(RecordInfo)) as RecordInfo;
+		if (Info == null) {
+			Info = new RecordInfo();
+		}
+
+		// Without a saved file the default config stays.
+		Config config = Read(Path.Combine(folder, "config.xml"), typeof(Config)) as Config;
+		if (config != null) {
+			Singleton<AppDocument>.Instance.config = config;
+		}
+	}
+
+	public void Save()
+	{
+		string folder = Application.persistentDataPath;
+		Directory.CreateDirectory(folder);
+
+		Write(Path.Combine(folder, "records.xml"), Info);
+		Write(Path.Combine(folder, "config.xml"), Singleton<AppDocument>.Instance.config);
+	}
+
+	/// <summary>
+	/// Null when the file is missing or can't be read, so the caller keeps its default.
+	/// </summary>
+	private static object Read(string path, Type type)
+	{
+		if (!File.Exists(path)) { return null; }
+
+		try {
+			var serializer = new XmlSerializer(type);
+			using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read))
+			{
+				return serializer.Deserialize(stream);
+			}
+		}
+		catch (InvalidOperationException e) {
+			// A damaged file: start over rather than fail at launch.
+			Debug.Log("RecordContainer: can't read " + path + " : " + e.Message);
+			return null;
+		}
+		catch (IOException e) {
+			Debug.Log("RecordContainer: can't read " + path + " : " + e.Message);
+			return null;
+		}
+	}
+
+	private static void Write(string path, object data)
+	{
+		var serializer = new XmlSerializer(data.GetType());
+		// FileMode.Create replaces any existing file.
+		using (var stream = new FileStream(path, FileMode.Create))
+		{
+			serializer.Serialize(stream, data);
+		}
+	}
+}
