@@ -19,7 +19,7 @@ public static class Locale
 		}
 
 		string value;
-		if (key != null && strings.TryGetValue(key, out value)) {
+		if (strings.TryGetValue(key, out value)) {
 			return value;
 		}
 		return key;
@@ -31,11 +31,6 @@ public static class Locale
 		Dictionary<string, string> result = new Dictionary<string, string>();
 
 		TextAsset asset = (TextAsset)Resources.Load("Strings");
-		if (asset == null) {
-			Debug.Log("Locale: no Strings resource");
-			return result;
-		}
-
 		XmlDocument doc = new XmlDocument();
 		// With no resolver, DTDs and external entities are not fetched.
 		doc.XmlResolver = null;

@@ -37,27 +37,16 @@ public class RecordContainer
 	}
 
 	/// <summary>
-	/// Null when the file is missing or can't be read, so the caller keeps its default.
+	/// Null when the file is missing, so the caller keeps its default.
 	/// </summary>
 	private static object Read(string path, Type type)
 	{
 		if (!File.Exists(path)) { return null; }
 
-		try {
-			var serializer = new XmlSerializer(type);
-			using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read))
-			{
-				return serializer.Deserialize(stream);
-			}
-		}
-		catch (InvalidOperationException e) {
-			// A damaged file: start over rather than fail at launch.
-			Debug.Log("RecordContainer: can't read " + path + " : " + e.Message);
-			return null;
-		}
-		catch (IOException e) {
-			Debug.Log("RecordContainer: can't read " + path + " : " + e.Message);
-			return null;
+		var serializer = new XmlSerializer(type);
+		using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read))
+		{
+			return serializer.Deserialize(stream);
 		}
 	}
 

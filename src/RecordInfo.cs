@@ -33,8 +33,7 @@ public class RecordInfo
 			StageInfo info = stages.ListInfo[i];
 
 			Records city = GetCityInfo(info.name);
-			// A city listed twice in the saved data is kept once.
-			if (city == null || result.Contains(city)) {
+			if (city == null) {
 				city = new Records();
 				city.name = info.name;
 				city.locked = true;
@@ -45,7 +44,7 @@ public class RecordInfo
 				int number = info.listStage[j].number;
 
 				Record record = city.GetRecordInfoByTagNum(number);
-				if (record == null || records.Contains(record)) {
+				if (record == null) {
 					record = new Record();
 					record.number = number;
 					record.Init();

@@ -18,8 +18,6 @@ public class Records
 	public int AchievementCount()
 	{
 		int count = 0;
-		if (records == null) { return count; }
-
 		for (int i = 0; i < records.Length; ++i) {
 			count += records[i].state;
 		}
@@ -31,8 +29,6 @@ public class Records
 	/// </summary>
 	public Record GetRecordInfoByTagNum(int stageNumber)
 	{
-		if (records == null) { return null; }
-
 		for (int i = 0; i < records.Length; ++i) {
 			if (records[i].number == stageNumber) {
 				return records[i];

@@ -17,11 +17,6 @@ public class StageContainer
 	public StageContainer()
 	{
 		TextAsset asset = (TextAsset)Resources.Load("Stages/Cities");
-		if (asset == null) {
-			Debug.Log("StageContainer: no city list");
-			return;
-		}
-
 		var serializer = new XmlSerializer(typeof(List<StageInfo>));
 		using (var reader = new StringReader(asset.text))
 		{

@@ -20,12 +20,6 @@ public class StageInfo
 	public void Load()
 	{
 		TextAsset asset = (TextAsset)Resources.Load("Stages/" + name);
-		if (asset == null) {
-			Debug.Log("StageInfo: no stage data for " + name);
-			listStage = new List<Stage>();
-			return;
-		}
-
 		var serializer = new XmlSerializer(typeof(List<Stage>));
 		using (var reader = new StringReader(asset.text))
 		{

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name;
+		public virtual string name { get; set; }
 		internal bool destroyed;
 
 		static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
@@ -330,8 +330,9 @@ namespace UnityEngine
 		public GameObject gameObject
 		{
 			get { return _gameObject; }
-			internal set { _gameObject = value; name = value.name; }
+			internal set { _gameObject = value; }
 		}
+		public override string name { get { return _gameObject.name; } set { _gameObject.name = value; } }
 		public Transform transform { get { return _gameObject.transform; } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
