@@ -5,7 +5,7 @@ public class Records
 {
 	public string name;
 	public bool locked = true;
-	public Record[] records;
+	public Record[] records = new Record[0];
 
 	public bool IsLocked()
 	{
