@@ -18,15 +18,8 @@ public class EffectsTests : GameTest
 	[Fact]
 	public void LoadingSceneStepsItsDotsThenChangesToIntroAfterTwoSeconds()
 	{
-		GameObject root = new GameObject("loading");
-		root.active = false;
-		root.AddComponent<Scene>();
-		GameObject[] dots = { Child("dot0", root), Child("dot1", root), Child("dot2", root) };
-		root.AddComponent<LoadingSceneHandler>().loading = dots;
-		SceneFader fader = root.AddComponent<SceneFader>();
-		fader.fadeGameObjects = new GameObject[0];
-		fader.fadeMaterials = new Material[0];
-		root.SetActive(true);
+		GameObject root = LoadingScene.Build();
+		GameObject[] dots = root.GetComponent<LoadingSceneHandler>().loading;
 		// Entered at 1/60 s: steps at 0.2 s (none lit), 0.5, 0.8, 1.1, 1.4, 1.7 s.
 		int[] frames = { 29, 32, 50, 68, 86, 104 }, lit = { 0, 1, 2, 3, 0, 1 };
 		for (int i = 0; i < frames.Length; ++i)
