@@ -68,12 +68,7 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> LiveBehaviours()
 		{
-			List<MonoBehaviour> list = new List<MonoBehaviour>();
-			foreach (GameObject go in scene.ToArray())
-				if (go.live)
-					foreach (Component c in go.components)
-						if (c is MonoBehaviour && ((MonoBehaviour)c).enabled) list.Add((MonoBehaviour)c);
-			return list;
+			return new List<MonoBehaviour>(Object.FindObjectsOfType<MonoBehaviour>()).FindAll(b => b.enabled);
 		}
 
 		internal static bool Resume(Routine r)
