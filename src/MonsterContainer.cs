@@ -33,7 +33,7 @@ public class MonsterContainer
 
 	public void WriteToXml()
 	{
-		string xmlPath ="/StreamingAssets/gamexmldata.xml";
+		string xmlPath = Application.streamingAssetsPath + "/gamexmldata.xml";
 		XmlDocument doc = new XmlDocument ();
 		// With no resolver, DTDs and external entities referenced by the file are not fetched.
 		doc.XmlResolver = null;

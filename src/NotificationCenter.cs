@@ -58,7 +58,7 @@ public class NotificationCenter
 	
 
 	public static void RemoveObserver(string name) {
-		Instance._RemoveObserver(null, name);
+		Instance._Clear(name);
 	}
 	// Removes the observer from the list of observer for the named notification
 	public static void RemoveObserver(GameObject observer, string name)

@@ -56,6 +56,10 @@ public class RulesTests : GameTest
 		NotificationCenter.Clear();
 		Send("OnMsgA", "OnMsgB");
 		Assert.Single(a.got);
+		NotificationCenter.AddObserver(b.gameObject, "OnMsgB");
+		NotificationCenter.RemoveObserver("OnMsgB");
+		Send("OnMsgB");
+		Assert.Empty(b.got);
 	}
 
 	[Fact]
@@ -157,23 +161,15 @@ public class RulesTests : GameTest
 	[Fact]
 	public void WriteToXmlRewritesAnExistingFileOnly()
 	{
-		const string dir = "/StreamingAssets", file = dir + "/gamexmldata.xml";
-		bool made = !Directory.Exists(dir);
+		Application.streamingAssetsPath = Path.Combine(saveFolder, "StreamingAssets");
+		string file = Path.Combine(Application.streamingAssetsPath, "gamexmldata.xml");
 		new MonsterContainer().WriteToXml();
 		Assert.False(File.Exists(file));
-		Directory.CreateDirectory(dir);
-		try
-		{
-			File.WriteAllText(file, "<data a=\"1\"><old /></data>");
-			new MonsterContainer().WriteToXml();
-			XmlDocument doc = new XmlDocument();
-			doc.Load(file);
-			Assert.Equal("<data><rotation><x></x><y></y><z></z></rotation></data>", doc.DocumentElement.OuterXml);
-		}
-		finally
-		{
-			File.Delete(file);
-			if (made) Directory.Delete(dir);
-		}
+		Directory.CreateDirectory(Application.streamingAssetsPath);
+		File.WriteAllText(file, "<data a=\"1\"><old /></data>");
+		new MonsterContainer().WriteToXml();
+		XmlDocument doc = new XmlDocument();
+		doc.Load(file);
+		Assert.Equal("<data><rotation><x></x><y></y><z></z></rotation></data>", doc.DocumentElement.OuterXml);
 	}
 }

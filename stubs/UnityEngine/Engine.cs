@@ -55,6 +55,7 @@ namespace UnityEngine
 		public static RuntimePlatform platform = RuntimePlatform.Android;
 		/// <summary>The last level LoadLevel loaded; scenes are not written, so only the name is kept.</summary>
 		public static string loadedLevelName;
+		public static string streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static string persistentDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PuzzleGame");
 
 		public static void Quit()
