@@ -42,14 +42,14 @@ public class PoweruiManager : SingletonMonoBehaviour<PoweruiManager>
 
     #region POWERUI
 
-    public static string bannerURL = "http://support.promohub.example/support/cross_promotion/cross_promotion_h.php";
-    public static string interstitialURL = "http://support.promohub.example/support/cross_promotion/cross_promotion.php";
-    public static string noticeURL = "http://support.promohub.example/support/notice/notice.php";
-    public static string qnaURL = "http://support.promohub.example/support/qna/qna.php";
-    public static string couponURL = "http://support.promohub.example/support/coupon/coupon.php";
-    public static string leaderboardURL = "http://support.promohub.example/support/leaderboard/leaderboard.php";
-    public static string clickLogURL = "http://log.promohub.example/log/click.xlg?data=";
-    public static string imprkLogURL = "http://log.promohub.example/log/impr.xlg?data=";
+    public static string bannerURL = "https://support.promohub.example/support/cross_promotion/cross_promotion_h.php";
+    public static string interstitialURL = "https://support.promohub.example/support/cross_promotion/cross_promotion.php";
+    public static string noticeURL = "https://support.promohub.example/support/notice/notice.php";
+    public static string qnaURL = "https://support.promohub.example/support/qna/qna.php";
+    public static string couponURL = "https://support.promohub.example/support/coupon/coupon.php";
+    public static string leaderboardURL = "https://support.promohub.example/support/leaderboard/leaderboard.php";
+    public static string clickLogURL = "https://log.promohub.example/log/click.xlg?data=";
+    public static string imprkLogURL = "https://log.promohub.example/log/impr.xlg?data=";
 	
 	public static string UIType = string.Empty;
 
@@ -67,7 +67,7 @@ public class PoweruiManager : SingletonMonoBehaviour<PoweruiManager>
 
 		UIType = type;
 
-        TextAsset hrmlFile = new TextAsset();
+        TextAsset hrmlFile = null;
 
         if (type == "banner")
         {
@@ -124,7 +124,7 @@ public class PoweruiManager : SingletonMonoBehaviour<PoweruiManager>
 		
 		UIType = type;
 		
-		TextAsset hrmlFile = new TextAsset();
+		TextAsset hrmlFile = null;
 
 		if (type == "banner")
 		{
@@ -302,7 +302,7 @@ public class PoweruiManager : SingletonMonoBehaviour<PoweruiManager>
         dict.Add("market_url", string.Format("{0}", openUrl));
 
         string logUrl = clickLogURL + WWWPriveLio.GetParametar(dict);
-        logUrl = "http://log.promohub.example/log/click.xlg?publickey=" + BMPlatform.appID + "&uuid=" + SystemInfo.deviceUniqueIdentifier + "&store=" + BMPlatform.storeType.ToString() + "&market_url=" + openUrl;
+        logUrl = "https://log.promohub.example/log/click.xlg?publickey=" + BMPlatform.appID + "&uuid=" + SystemInfo.deviceUniqueIdentifier + "&store=" + BMPlatform.storeType.ToString() + "&market_url=" + WWW.EscapeURL(openUrl);
         Debug.Log(logUrl);
 
         SingletonMonoBehaviour<PoweruiManager>.Instance.StartCoroutine(WaitForLogRequest(logUrl));
@@ -703,7 +703,7 @@ public class PoweruiManager : SingletonMonoBehaviour<PoweruiManager>
 
         System.Type type = System.Type.GetType(className);
 
-        if (type == null)
+        if (type != typeof(PoweruiManager))
         {
             return null;
         }
@@ -717,7 +717,7 @@ public class PoweruiManager : SingletonMonoBehaviour<PoweruiManager>
 
         if (methodSplit.Length > 2)
         {
-            object[] objPram = setParam(methodSplit[1].Split(','));
+            object[] objPram = setParam(methodSplit[1].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries));
 
             return found.Invoke(null, objPram);
         }
