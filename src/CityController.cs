@@ -65,7 +65,7 @@ public class CityController : SingletonMonoBehaviour<CityController>
 		// active 상태가 아닐 경우에는 시간을 두고 하위 객체도 active false상태로 변경 처리..
 		if( !active ) {
 			// Deactivation is staggered over frames, while activation below happens all at once.
-			StartCoroutine( CoSetActiveRecursively(active) );
+			StartCoroutine( "CoSetActiveRecursively", active );
 		}
 		else {
 			for( int i=0; i<listChilds.Count; ++i ) {

@@ -31,7 +31,7 @@ public class ResourceCacher : MonoBehaviour
 	
 	public void Flush() {
 		DestroyAllObject();
-		StopCoroutine( "ThreadCacheHandler" );
+		StopAllCoroutines();
 	}
 	
 	void DestroyAllObject() {
@@ -46,7 +46,8 @@ public class ResourceCacher : MonoBehaviour
 	void DestroyAllObject(List<Object> list) {
 		for( int i=0; i<list.Count; ++i ) {
 			Object obj = list[i];
-			Object.DestroyObject(obj);
+			// Prefabs are left to Unity once no list holds them.
+			if (!(obj is GameObject)) Resources.UnloadAsset(obj);
 		}
 		list.Clear();
 	}

@@ -36,13 +36,19 @@ public class tk2dSpriteMeshParticle : MonoBehaviour
 	{
 		BuildMesh();
 	}
+
+	void OnDestroy()
+	{
+		Destroy(_mesh);
+	}
 #endregion
 	
 #region BUILD MESH
 	public void BuildMesh()
 	{
 		// The source object must have a MeshFilter; its vertices and UVs are copied into public
-		// arrays for later editing.
+		// arrays for later editing. The mesh built last time goes first.
+		Destroy(_mesh);
 		_mesh = _gameObject.GetComponent<MeshFilter>().mesh;
 		
 		_vertices = new Vector3[_mesh.vertices.Length];

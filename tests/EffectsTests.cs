@@ -208,9 +208,9 @@ public class EffectsTests : GameTest
 				EngineHost.Step(i == 0 ? 6 : 12);
 				Assert.IsType(kinds[i], lists[i].Find(Cached));
 			}
-			Object prefab = lists[0].Find(Cached);
+			Object material = lists[1].Find(Cached);
 			c.DoCache();
-			Assert.True(prefab == null);
+			Assert.True(material == null);
 			EngineHost.Step(36);
 			Assert.Single(lists[0].FindAll(Cached));
 			c.Flush();

@@ -153,6 +153,13 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
+		// As in Unity, a scene object or prefab can't be unloaded this way.
+		public static void UnloadAsset(Object assetToUnload)
+		{
+			if (assetToUnload is GameObject || assetToUnload is Component) Debug.LogError("UnloadAsset may only be used on individual assets");
+			else assetToUnload.destroyed = true;
+		}
+
 		static Type KindOf(string ext)
 		{
 			switch (ext)

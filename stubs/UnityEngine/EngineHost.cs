@@ -11,7 +11,7 @@ namespace UnityEngine
 	public static class EngineHost
 	{
 		internal class Pending { internal MonoBehaviour owner; internal string method; internal float at, rate; }
-		internal class Routine { internal MonoBehaviour owner; internal IEnumerator body; internal float wakeAt; internal int wakeFrame; }
+		internal class Routine { internal MonoBehaviour owner; internal IEnumerator body; internal string name; internal float wakeAt; internal int wakeFrame; }
 
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal static List<Pending> invokes = new List<Pending>();

@@ -27,18 +27,25 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName) { EngineHost.invokes.RemoveAll(p => p.owner == this && p.method == methodName); }
 
 		// Runs to the first yield now; yield null or a number waits a frame, WaitForSeconds its time.
-		public Coroutine StartCoroutine(IEnumerator routine)
+		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+
+		public Coroutine StartCoroutine(string methodName, object value)
 		{
-			EngineHost.Routine r = new EngineHost.Routine { owner = this, body = routine };
+			MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			return StartCoroutine((IEnumerator)m.Invoke(this, new[] { value }), methodName);
+		}
+
+		Coroutine StartCoroutine(IEnumerator routine, string methodName)
+		{
+			EngineHost.Routine r = new EngineHost.Routine { owner = this, body = routine, name = methodName };
 			if (EngineHost.Resume(r)) EngineHost.routines.Add(r);
 			return new Coroutine();
 		}
 
-		// Stops this behaviour's coroutines made by the iterator method of that name.
-		public void StopCoroutine(string methodName)
-		{
-			EngineHost.routines.RemoveAll(r => r.owner == this && r.body.GetType().Name.StartsWith("<" + methodName + ">"));
-		}
+		// As in Unity, stops only this behaviour's coroutines started by that method name.
+		public void StopCoroutine(string methodName) { EngineHost.routines.RemoveAll(r => r.owner == this && r.name == methodName); }
+
+		public void StopAllCoroutines() { EngineHost.routines.RemoveAll(r => r.owner == this); }
 	}
 
 	public sealed class Coroutine { }
