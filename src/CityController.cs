@@ -211,7 +211,7 @@ public class CityController : SingletonMonoBehaviour<CityController>
 		listBack[1].spriteName = string.Format("{0}_bottom", cur_info.name.ToLower());
 		
 		// 도시 번호 변경..
-		Singleton<AppDocument>.Instance.city = (int)info.number - 1;
+		Singleton<AppDocument>.Instance.city = info.number - 1;
 		
 		// event: change city..
 		NotificationCenter.SendMessage(gameObject, "OnMsgChangeCity");

@@ -22,7 +22,7 @@ public class PuzzleItem
 				return null;
 			}
 
-			return ((Component)this.sprite).gameObject;
+			return this.sprite.gameObject;
 		}
 	}
 }
