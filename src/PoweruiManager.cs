@@ -67,16 +67,16 @@ public class PoweruiManager : SingletonMonoBehaviour<PoweruiManager>
 
 		UIType = type;
 
-        TextAsset hrmlFile = null;
+        TextAsset htmlFile = null;
 
         if (type == "banner")
         {
-            hrmlFile = Resources.Load("crossPromotionHorizontal") as TextAsset;
+            htmlFile = Resources.Load("crossPromotionHorizontal") as TextAsset;
         }
 
-        if (hrmlFile != null)
+        if (htmlFile != null)
         {
-            SingletonMonoBehaviour<PoweruiManager>.Instance.StartCoroutine(setHTML(hrmlFile.text, type));
+            SingletonMonoBehaviour<PoweruiManager>.Instance.StartCoroutine(setHTML(htmlFile.text, type));
         }
 
         Dictionary<string, string> dict = new Dictionary<string, string>();
@@ -124,16 +124,16 @@ public class PoweruiManager : SingletonMonoBehaviour<PoweruiManager>
 		
 		UIType = type;
 		
-		TextAsset hrmlFile = null;
+		TextAsset htmlFile = null;
 
 		if (type == "banner")
 		{
-			hrmlFile = Resources.Load("crossPromotionHorizontal") as TextAsset;
+			htmlFile = Resources.Load("crossPromotionHorizontal") as TextAsset;
 		}
 		
-		if (hrmlFile != null)
+		if (htmlFile != null)
 		{
-			SingletonMonoBehaviour<PoweruiManager>.Instance.StartCoroutine(setHTML(hrmlFile.text, type));
+			SingletonMonoBehaviour<PoweruiManager>.Instance.StartCoroutine(setHTML(htmlFile.text, type));
 		}
         
         Debug.Log(url);
@@ -678,9 +678,6 @@ public class PoweruiManager : SingletonMonoBehaviour<PoweruiManager>
 
         if (elm == OnclickElement)
         {
-            int sX = mouseEvent.clientX;
-            int sY = mouseEvent.clientY;
-
             Run(mouseEvent.target["method"], mouseEvent);
         }
     }
