@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: records matched to the stage data, and the city list's scroll.
+/// The rules the game rests on: records matched to the stage data, and the city list's scroll.
 /// </summary>
 public class DataTests : GameTest
 {

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The jobs a player reaches through the main scene: start-up, city list, stage and puzzle views,
+/// What a player reaches through the main scene: start-up, city list, stage and puzzle views,
 /// HUD, config, the hint popup, purchases and the clear stars.
 /// </summary>
 public class SceneTests : GameTest
